@@ -122,8 +122,8 @@ public class PartyLyoutControl : GameView
 
         foreach (var c in showList)
         {
-            // Bg is clicked automatically inside this loop. At that point no category is selected
-            // yet, so its list loads without the slide-out.
+            // Bg is clicked automatically inside this loop. At that point the item list is still
+            // empty, so its list loads without the slide-out.
             var b = PartyCategoryButton.Create(c, m_ScrollCategory.GridGroup.transform);
             b.onCategoryClick = OnCategoryClick;
             b.flurryKey = GameSceneID.Party.GetFlurrySceneName() + "_" + c.ToString();
@@ -145,8 +145,8 @@ public class PartyLyoutControl : GameView
 
         m_ScrollItem.ScrollRect.enabled = false;
 
-        // On the first load there is no previous category, so the slide-out and clear are skipped.
-        if (m_SelectedCategoryButton != null)
+        // On the first load the item list is still empty, so the slide-out and clear are skipped.
+        if (m_ScrollItem.GridGroup.transform.childCount > 0)
         {
             // 动画需要一些时间，完成之后再显示新列表
             CCAction.MoveLocalY(m_ScrollItem.GridGroup.gameObject, -768, 0.3f, LeanTweenType.linear);

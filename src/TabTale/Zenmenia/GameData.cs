@@ -983,6 +983,17 @@ namespace TabTale.Zenmenia
             InitDesignfaceliftFata();
             InitDesignColorInfos();
             InitMegaMapping();
+            InitDesignDressInfos();
+        }
+
+        private void InitDesignDressInfos()
+        {
+            // One default outfit per preset, with ids in the "category_NNN" form of mDressColorConfig.
+            mGameDesignDressInfos = new Dictionary<GameCharacterTypes, string[]>();
+            mGameDesignDressInfos.Add(GameCharacterTypes.Ada, new string[] { "top_001", "bottom_001", "shoes_001" });
+            mGameDesignDressInfos.Add(GameCharacterTypes.Bella, new string[] { "dress_001", "shoes_002" });
+            mGameDesignDressInfos.Add(GameCharacterTypes.Kelly, new string[] { "top_002", "bottom_002", "shoes_003" });
+            mGameDesignDressInfos.Add(GameCharacterTypes.Regina, new string[] { "dress_002", "shoes_004" });
         }
 
         private Dictionary<GameCharacterTypes, string[]> mGameDesignDressInfos;
