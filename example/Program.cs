@@ -199,7 +199,7 @@ public static class Program
     private static string ItemState(PartyItemButton item)
     {
         bool free = SceneItemData.Instance.GetDropType(item.gameObject) == ButtonDropStarType.Free;
-        return item.m_index + (free ? " free" : " locked") + (item.Selected ? " (selected)" : "");
+        return item.m_index + (free ? " free" : "") + (item.rvKey != null ? " locked by " + item.rvKey : "") + (item.Selected ? " (selected)" : "");
     }
 
     private static void ScorePopupJob()

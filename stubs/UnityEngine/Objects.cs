@@ -121,11 +121,7 @@ namespace UnityEngine
         {
             if (!includeInactive && !activeInHierarchy)
                 return;
-            foreach (var component in m_Components)
-            {
-                if (component is T)
-                    found.Add((T)(object)component);
-            }
+            found.AddRange(this.GetComponents<T>());
             foreach (var child in transform.m_Children)
                 child.gameObject.Collect(found, includeInactive);
         }
