@@ -13,6 +13,7 @@ public static class Program
 
     public static void Main()
     {
+        Host.LoadLevel("Party");
         s_Main = Scenes.BuildMain();
         GameDataJob();
         DailyLockJob();
@@ -54,6 +55,11 @@ public static class Program
         Print("rate us after MakeUp, Spa", data.FinishRateusShowedLimit());
         data.AddRateusSceneList(GameSceneID.HairSalon);
         Print("rate us after HairSalon too", data.FinishRateusShowedLimit());
+        foreach (var id in new[] { GameItemID.Feed_004, GameItemID.Homeplay_Phone })
+            Print(id + " button: item, animation", data.GetButtonAniData(id).itemName + ", " + data.GetButtonAniData(id).charactor_data.animName);
+        Print("current scene (from the loaded level)", data.CurSceneID);
+        data.SetCurSceneID(GameSceneID.Spa);
+        Print("after SetCurSceneID(Spa): current, last", data.CurSceneID + ", " + data.lastSceneId);
     }
 
     private static void DailyLockJob()
@@ -155,6 +161,11 @@ public static class Program
         Print("Play(flower_path), 1 s: camera", camera.localPosition);
         Scenes.Run(1.1f);
         Print("2.1 s: camera", camera.localPosition);
+        flower.StartCoroutine(flower.Play("flower_rise"));
+        Scenes.Run(2.5f);
+        Print("Play(flower_rise), the 3 s clip, 2.5 s: camera", camera.localPosition);
+        Scenes.Run(0.6f);
+        Print("3.1 s: camera", camera.localPosition);
     }
 
     private static void DesignStageJob()

@@ -129,6 +129,10 @@ public static class Scenes
         var animation = root.AddComponent<Animation>();
         animation.AddClip(clip, clip.name);
         animation.clip = clip;
+        var rise = new AnimationClip();
+        rise.name = "flower_rise";
+        rise.SetCurve("CameraPoint", typeof(Transform), "localPosition.y", new AnimationCurve(new Keyframe(0, 0), new Keyframe(3, 9)));
+        animation.AddClip(rise, rise.name);
         var control = root.AddComponent<CameraFlowerControl>();
         Host.SetField(control, "m_MoveTrans", point.transform);
         Host.SetField(control, "m_LookTrans", flower.transform);

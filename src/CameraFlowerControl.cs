@@ -46,7 +46,7 @@ public class CameraFlowerControl : MonoBehaviour {
             ani.Play(aniName);
         }
 
-        var length = CCTool.GetAnimLength(gameObject,ani.clip.name);
+        var length = CCTool.GetAnimLength(gameObject, aniName == string.Empty ? ani.clip.name : aniName);
         var time = Time.time;
         while (true)
         {

@@ -28,9 +28,19 @@ public class GameDataTests : SceneTest
 
         Data.CharacterFans = 1200;
         Assert.Equal(1200, Main.gameRecord.GetInt("character_fans"));
+        Assert.Equal("Feed_004", Data.GetButtonAniData(GameItemID.Feed_004).itemName);
+        Assert.Equal("touch", Data.GetButtonAniData(GameItemID.Homeplay_Phone).charactor_data.animName);
+        Assert.Null(Data.GetButtonAniData(GameItemID.Clinic_Clip));
+        Data.Init();
+        Assert.Equal("Feed_009", Data.GetButtonAniData(GameItemID.Feed_009).itemName);
+
+        // No scene is set yet: the loaded level names it.
+        Data.CurSceneID = GameSceneID.None;
+        UnityEngine.Host.LoadLevel("Party");
+        Assert.Equal(GameSceneID.Party, Data.CurSceneID);
         Data.SetCurSceneID(GameSceneID.Spa);
-        Data.SetCurSceneID(GameSceneID.Party);
-        Assert.Equal(GameSceneID.Spa, Data.lastSceneId);
+        Assert.Equal(GameSceneID.Spa, Data.CurSceneID);
+        Assert.Equal(GameSceneID.Party, Data.lastSceneId);
         Data.SetCurSceneItemFinish(GameItemID.spa_soap);
         Assert.True(Data.GetCurSceneItemFinish(GameItemID.spa_soap));
         Assert.False(Data.GetCurSceneItemFinish(GameItemID.spa_towel));

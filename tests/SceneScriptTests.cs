@@ -105,6 +105,13 @@ public class SceneScriptTests : SceneTest
         Assert.Equal(2f, camera.localPosition.y, 1);
         Scenes.Run(1.1f);
         Assert.Equal(6f, camera.localPosition.x, 3);
+
+        // A named clip longer than the default one is followed to its own end.
+        flower.StartCoroutine(flower.Play("flower_rise"));
+        Scenes.Run(2.5f);
+        Assert.Equal(7.5f, camera.localPosition.y, 1);
+        Scenes.Run(0.6f);
+        Assert.Equal(9f, camera.localPosition.y, 3);
     }
 
     [Fact]

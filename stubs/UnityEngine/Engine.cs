@@ -36,8 +36,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The stand-in loads no levels, so no level name is known.</summary>
-        public static string loadedLevelName { get { return string.Empty; } }
+        /// <summary>The level the host named with Host.LoadLevel, else empty.</summary>
+        public static string loadedLevelName { get; internal set; } = string.Empty;
 
         public static event LogCallback logMessageReceived;
 

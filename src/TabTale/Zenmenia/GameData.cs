@@ -814,10 +814,14 @@ namespace TabTale.Zenmenia
 
         private void InitHomeplayItemsData()
         {
+            for (GameItemID id = GameItemID.Homeplay_Xiezi; id <= GameItemID.Homeplay_Juanzhi; id++)
+                AddAniData(id, id.ToString(), CA_Touch);
         }
 
         private void initFeedItemsData()
         {
+            for (GameItemID id = GameItemID.Feed_001; id <= GameItemID.Feed_009; id++)
+                AddAniData(id, id.ToString(), CA_Touch);
         }
         
 
