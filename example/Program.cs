@@ -56,7 +56,10 @@ public static class Program
         data.AddRateusSceneList(GameSceneID.HairSalon);
         Print("rate us after HairSalon too", data.FinishRateusShowedLimit());
         foreach (var id in new[] { GameItemID.Feed_004, GameItemID.Homeplay_Phone })
-            Print(id + " button: item, animation", data.GetButtonAniData(id).itemName + ", " + data.GetButtonAniData(id).charactor_data.animName);
+        {
+            var ani = data.GetButtonAniData(id);
+            Print(id + " button: item, animation", ani.itemName + ", " + ani.charactor_data.animName);
+        }
         Print("current scene (from the loaded level)", data.CurSceneID);
         data.SetCurSceneID(GameSceneID.Spa);
         Print("after SetCurSceneID(Spa): current, last", data.CurSceneID + ", " + data.lastSceneId);
