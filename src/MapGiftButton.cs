@@ -11,11 +11,12 @@ public class MapGiftButton : CCButton {
     private void OnEnable() {
         // Resets on every enable so the pop-in replays from small.
         gameObject.transform.localScale = Vector3.one * 0.3f;
-        StartCoroutine(PlayScaleAnim());
+        StartCoroutine("PlayScaleAnim");
     }
 
     private void OnDisable() {
         StopCoroutine("PlayScaleAnim");
+        LeanTween.cancel(gameObject);
     }
 
     IEnumerator PlayScaleAnim() {
@@ -48,6 +49,9 @@ public class MapGiftButton : CCButton {
         // Blocks repeat taps during the animation, because isClicked is set only after the
         // particles start.
         isPlayingAnim = true;
+        // Stops the pop-in and the endless pulse, so the shrink-pulse alone drives the scale.
+        StopCoroutine("PlayScaleAnim");
+        LeanTween.cancel(gameObject);
         GameMainController.SetCommonMaskAlpha(0f);
         LeanTween.scale(gameObject, Vector3.one * 0.75f, 0.15f).setLoopPingPong();
         // At 0.15 s per leg, the 0.9 s wait covers six legs, three full shrink-and-return cycles,

@@ -60,6 +60,11 @@ public class VenueMaskMove : MonoBehaviour
         {
             transform.localPosition = startPos;
         }
+        else
+        {
+            //否则从当前位置开始移动
+            startPos = transform.localPosition;
+        }
     }
 
     void Update()

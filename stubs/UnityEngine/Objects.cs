@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -253,12 +254,21 @@ namespace UnityEngine
             return Host.StartCoroutine(this, routine);
         }
 
+        /// <summary>Starts the named iterator method of this behaviour; StopCoroutine(name) can stop it.</summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine coroutine = Host.StartCoroutine(this, (IEnumerator)method.Invoke(this, null));
+            coroutine.m_MethodName = methodName;
+            return coroutine;
+        }
+
         public void StopCoroutine(Coroutine routine)
         {
             routine.m_Done = true;
         }
 
-        /// <summary>Stops this behaviour's coroutines whose iterator method has that name.</summary>
+        /// <summary>Stops this behaviour's coroutines started by that name, as Unity does.</summary>
         public void StopCoroutine(string methodName)
         {
             Host.StopCoroutines(this, methodName);
@@ -271,6 +281,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
+        internal string m_MethodName;
         internal bool m_Done;
         internal object m_Wait;
         internal int m_Frame;
