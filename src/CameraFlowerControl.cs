@@ -97,7 +97,6 @@ public class CameraFlowerControl : MonoBehaviour {
             }
             x += 1;
             clip.SampleAnimation(gameObject, x / allframe * length);
-            clip.SampleAnimation(gameObject, x / allframe * length);
             m_MoveTrans.LookAt(m_LookTrans.position);
             Camera.main.transform.localPosition = m_MoveTrans.localPosition;
             Camera.main.transform.eulerAngles = m_MoveTrans.eulerAngles;
