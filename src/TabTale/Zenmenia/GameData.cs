@@ -448,15 +448,13 @@ namespace TabTale.Zenmenia
 
         private void SaveCount()
         {
-            int i = 0;
             JsonData json = new JsonData();
             foreach (KeyValuePair<string, int> kvp in m_ItemCountDic)
             {
                 // Stored as "key,count", for example "Feed_004,1". A key containing a comma would
                 // split into more than two parts and be dropped on load.
-                string Value = string.Format("{0},{1}", kvp.Key.ToString(), kvp.Value.ToString());
+                string Value = string.Format("{0},{1}", kvp.Key, kvp.Value);
                 json.Add(Value);
-                ++i;
             }
 
             // Saved under "GameItem_Count", the same key InitItemCount reads.
