@@ -66,13 +66,13 @@ public class PartyLyoutControl : GameView
 
     protected override void AddListeners()
     {
-        partyStepSignal.AddListener(PartyStepCommond);
+        partyStepSignal.AddListener(PartyStepCommand);
         base.AddListeners();
     }
 
     protected override void RemoveListeners()
     {
-        partyStepSignal.RemoveListener(PartyStepCommond);
+        partyStepSignal.RemoveListener(PartyStepCommand);
         base.RemoveListeners();
     }
 
@@ -367,7 +367,7 @@ public class PartyLyoutControl : GameView
         obj.name = path;
     }
 
-    void PartyStepCommond(DanceStep step)
+    void PartyStepCommand(DanceStep step)
     {
         var isDesignStep = step == DanceStep.DesignStage;
         homeButton.SetActive(isDesignStep);

@@ -461,7 +461,7 @@ namespace TabTale.Zenmenia
             recordStateModel.SetData("GameItem_Count", json.ToJson());
         }
 
-        private void InitDefalutCount()
+        private void InitDefaultCount()
         {
             m_ItemCountDic.Clear();
             // Default counts on a first run: only Feed_004, 005, 006 and 008 start with one each.
@@ -486,7 +486,7 @@ namespace TabTale.Zenmenia
             JsonData json = JsonMapper.ToObject(jsonStr);
             if (!json.IsArray)
             {
-                InitDefalutCount();
+                InitDefaultCount();
                 SaveCount();
                 return;
             }
@@ -649,7 +649,7 @@ namespace TabTale.Zenmenia
             // Order matters: InitConsumeData builds the count dictionary that AddTempRelease and
             // GetItemCount read. Colour and rate-us lookups fail until their own init has run.
             InitRoleData();
-            InitMesssageData();
+            InitMessageData();
 			InitConsumeData();
             initItemsData();
             InitDressColorData();
@@ -834,7 +834,7 @@ namespace TabTale.Zenmenia
         #endregion
 
         #region MegData
-		void InitMesssageData()
+		void InitMessageData()
 		{
 			_CurMsg = PhoneMsgType.None;
 		}
@@ -982,7 +982,7 @@ namespace TabTale.Zenmenia
         private Dictionary<GameCharacterID, List<GameItemID>> mUnlikeEat;
 		private void InitRoleData()
         {
-            InitDesignfaceliftFata();
+            InitDesignFaceliftData();
             InitDesignColorInfos();
             InitMegaMapping();
             InitDesignDressInfos();
@@ -1066,7 +1066,7 @@ namespace TabTale.Zenmenia
         }
 
 
-        private void InitDesignfaceliftFata()
+        private void InitDesignFaceliftData()
         {
             mGameDesignFaceliftInfos = new Dictionary<GameCharacterTypes, Dictionary<RoleMegaTypes, float[]>>();
             Dictionary<RoleMegaTypes, float[]> _tempDic = null;
